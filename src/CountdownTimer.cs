@@ -1,0 +1,72 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CountdownTimer : MonoBehaviour
+{
+    public Text TimeText;
+    public int TotalTime = 180;
+    private int mumite;
+    private int second;
+    public GameObject ResultObject;
+    public bool IsPaused;
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine(startTime());
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    /// <summary>
+    /// Pause is checked only before each one-second wait, so a second that is already being waited
+    /// out still counts.
+    /// </summary>
+    public IEnumerator startTime()
+    {
+        while (TotalTime > 0)
+        {
+            if (!IsPaused)
+            {
+                yield return new WaitForSeconds(1);
+                TotalTime--;
+                TimeText.text = "Time:" + TotalTime;
+                // At zero the results object is shown, and the loop ends because TotalTime is no
+                // longer above 0.
+                if (TotalTime <= 0)
+                {
+                    LoadScene();
+                }
+                // Example: 125 seconds left shows "02:05".
+                mumite = TotalTime / 60;
+                second = TotalTime % 60;
+                mumite.ToString();
+                if (second >= 10)
+                {
+                    TimeText.text = "0" + mumite + ":" + second;
+                }
+                else
+                {
+                    TimeText.text = "0" + mumite + ":0" + second;
+                }
+            }
+            else
+            {
+                yield return null;
+            }
+
+        }
+    }
+
+    void LoadScene()
+    {
+        
+        ResultObject.SetActive(true);
+    }
+
+
+}

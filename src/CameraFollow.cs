@@ -1,4 +1,4 @@
-using Obberel;
+using Tianti;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 public class CameraFollow : MonoBehaviour

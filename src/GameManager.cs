@@ -206,7 +206,7 @@ public class GameManager : MonoBehaviour
             // become NavMesh obstacles that bots path around.
             foreach (Transform item in GameObject.Find("Scene").transform)
             {
-                if ((int)item.GetComponent<BlockLevel>().jzjb >= 2)
+                if ((int)item.GetComponent<BlockLevel>().CurrentTier >= 2)
                 {
                     item.gameObject.AddComponent<UnityEngine.AI.NavMeshObstacle>();
                 }
@@ -333,21 +333,21 @@ public class GameManager : MonoBehaviour
                             GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
                             sjd.SetActive(true);
                             Destroy(sjd, 10);
-                            wanjia[0].GetComponent<jiaosebianda>().sj = true;
+                            wanjia[0].GetComponent<jiaosebianda>().IsSwitching = true;
                         }
                         if (defen[0] >= 20 && defen[i] - fenshu < 20)
                         {
                             GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
                             sjd.SetActive(true);
                             Destroy(sjd, 10);
-                            wanjia[0].GetComponent<jiaosebianda>().sj = true;
+                            wanjia[0].GetComponent<jiaosebianda>().IsSwitching = true;
                         }
                         if (defen[0] >= 40 && defen[i] - fenshu < 40)
                         {
                             GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
                             sjd.SetActive(true);
                             Destroy(sjd, 10);
-                            wanjia[0].GetComponent<jiaosebianda>().sj = true;
+                            wanjia[0].GetComponent<jiaosebianda>().IsSwitching = true;
                         }
                         GameObject wenbenjialian = Instantiate(ScorePopup, ScorePopup.transform.position, ScorePopup.transform.rotation).gameObject;
                         // Reparenting and then copying the local transform places the popup
@@ -374,25 +374,25 @@ public class GameManager : MonoBehaviour
                     // equals scale.
                     if (defen[i] >= 40)
                     {
-                        PlayerWeapons[i].GetComponent<Weapon>().wqdj = 4;
+                        PlayerWeapons[i].GetComponent<Weapon>().WeaponLevel = 4;
                         PlayerWeapons[i].transform.localScale = new Vector3(3, 3, 3);
                         PlayerWeapons[i].GetComponent<Rigidbody>().mass = 3;
                     }
                     else if (defen[i] >= 20)
                     {
-                        PlayerWeapons[i].GetComponent<Weapon>().wqdj = 3;
+                        PlayerWeapons[i].GetComponent<Weapon>().WeaponLevel = 3;
                         PlayerWeapons[i].transform.localScale = new Vector3(2.2f, 2.2f, 2.2f);
                         PlayerWeapons[i].GetComponent<Rigidbody>().mass = 2.2f;
                     }
                     else if (defen[i] >= 10)
                     {
-                        PlayerWeapons[i].GetComponent<Weapon>().wqdj = 2;
+                        PlayerWeapons[i].GetComponent<Weapon>().WeaponLevel = 2;
                         PlayerWeapons[i].transform.localScale = new Vector3(1.6f, 1.6f, 1.6f);
                         PlayerWeapons[i].GetComponent<Rigidbody>().mass = 1.6f;
                     }
                     else if (defen[i] >= 0)
                     {
-                        PlayerWeapons[i].GetComponent<Weapon>().wqdj = 1;
+                        PlayerWeapons[i].GetComponent<Weapon>().WeaponLevel = 1;
                         PlayerWeapons[i].transform.localScale = new Vector3(1, 1, 1);
                         PlayerWeapons[i].GetComponent<Rigidbody>().mass = 1;
                     }

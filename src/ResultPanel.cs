@@ -90,14 +90,14 @@ public class ResultPanel : MonoBehaviour
         // Ranks 1 to 4 are logged as a pass.
         if (GameManager.gameManager.Ranks[0]<=4)
         {
-            Obberel.AppLogger.onPassFail(true);
+            Tianti.AppLogger.onPassFail(true);
         }
         else
         {
-            Obberel.AppLogger.onPassFail(false);
+            Tianti.AppLogger.onPassFail(false);
         }
-        Obberel.AppLogger.onEvent(GameManager.gameManager.wjname+"/得分:"+ GameManager.gameManager.defen[0].ToString(), "@last");
-        Obberel.AppLogger.onEvent(GameManager.gameManager.wjname + "/名次:" + GameManager.gameManager.Ranks[0].ToString(), "@last");
+        Tianti.AppLogger.onEvent(GameManager.gameManager.wjname+"/得分:"+ GameManager.gameManager.defen[0].ToString(), "@last");
+        Tianti.AppLogger.onEvent(GameManager.gameManager.wjname + "/名次:" + GameManager.gameManager.Ranks[0].ToString(), "@last");
         // Set last. It stops ChaseAgent movement and hides the joystick in Player.
         GameManager.gameManager.GameEnded = true;
     }

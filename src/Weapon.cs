@@ -87,13 +87,13 @@ public class Weapon : MonoBehaviour
         // "Player".
         if (collision.collider.gameObject.tag == "wanjia" && collision.collider.gameObject.name != "Player")
         {
-            collision.collider.gameObject.GetComponent<AI>().zl = false;
+            collision.collider.gameObject.GetComponent<ChaseAgent>().ShouldLevelRotation = false;
         }
         if (collision.collider.gameObject != parent && collision.collider.gameObject.tag == "wanjia")
         {
             collision.collider.gameObject.GetComponent<AudioSource>().Play();
-            if (collision.collider.gameObject.GetComponent<AI>() != null)
-                collision.collider.gameObject.GetComponent<AI>().zl = false;
+            if (collision.collider.gameObject.GetComponent<ChaseAgent>() != null)
+                collision.collider.gameObject.GetComponent<ChaseAgent>().ShouldLevelRotation = false;
             // The offset is not normalized, so the push grows with distance: an offset of (2,0,0)
             // gives an impulse of (20,3,0).
             Vector3 toOtherPosition = collision.collider.gameObject.transform.position - gameObject.transform.position;
@@ -106,8 +106,8 @@ public class Weapon : MonoBehaviour
         }
         else
         {
-            // A building breaks only if WeaponLevel is at least its jzjb, cast to int.
-            if (collision.collider.gameObject.tag == "jianzhu" && WeaponLevel >= (int)collision.collider.gameObject.GetComponent<BlockLevel>().jzjb)
+            // A building breaks only if WeaponLevel is at least its CurrentTier, cast to int.
+            if (collision.collider.gameObject.tag == "jianzhu" && WeaponLevel >= (int)collision.collider.gameObject.GetComponent<BlockLevel>().CurrentTier)
             {
                 // The building sound depends on SoundOn, but the rival-hit sound above always
                 // plays.

@@ -34,7 +34,10 @@ public static class Host
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
-        GameObject target = words.Length > 1 ? Find(words[1]) : null;
+        // A name may hold spaces ("Obi Rope"): show takes the rest of the line, move all but X Y Z.
+        string name = words[0] == "show" ? string.Join(" ", words.Skip(1)) : words[0] == "move" ? string.Join(" ", words.Skip(1).SkipLast(3)) : words.ElementAtOrDefault(1);
+        GameObject target = name == null ? null : Find(name);
+        int loads = Engine.Loads;
         switch (words[0])
         {
             case "click":
@@ -67,8 +70,8 @@ public static class Host
                 Engine.Frame();
                 break;
             case "move":
-                if (target == null) output.WriteLine("no object " + words[1]);
-                else { target.transform.position = new Vector3(float.Parse(words[2]), float.Parse(words[3]), float.Parse(words[4])); Engine.Frame(); }
+                if (target == null) output.WriteLine("no object " + name);
+                else { target.transform.position = new Vector3(float.Parse(words[^3]), float.Parse(words[^2]), float.Parse(words[^1])); Engine.Frame(); }
                 break;
             case "wait":
                 var clock = Stopwatch.StartNew();
@@ -82,13 +85,15 @@ public static class Host
                 break;
             case "show":
                 if (words.Length == 1) ShowScreen(output);
-                else if (target == null) output.WriteLine("no object " + words[1]);
+                else if (target == null) output.WriteLine("no object " + name);
                 else ShowObject(target, output);
                 break;
             default:
                 output.WriteLine("commands: click NAME, type NAME TEXT, key KEY, drag X,Y X,Y ..., move NAME X Y Z, wait SECONDS, show [NAME]");
                 break;
         }
+        // A scene loaded at the end of the last frame is shown after its first frame, as a player sees it.
+        if (Engine.Loads != loads) Engine.Frame();
         output.Flush();
     }
 
@@ -111,7 +116,8 @@ public static class Host
 
     static void ShowObject(GameObject go, TextWriter output)
     {
-        output.WriteLine(Path(go.transform) + " position=" + go.transform.position + " scale=" + go.transform.localScale + " rotation=" + go.transform.eulerAngles + " active=" + go.activeInHierarchy);
+        output.WriteLine(Path(go.transform) + " position=" + go.transform.position + " scale=" + go.transform.localScale + " rotation=" + go.transform.eulerAngles + " active=" + go.activeInHierarchy
+            + " children=[" + string.Join(", ", go.transform.Cast<Transform>().Select(t => t.name)) + "]");
         foreach (Component c in go.GetComponents<Component>())
         {
             var fields = c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.DeclaringType != typeof(Component) && f.DeclaringType != typeof(Transform));

@@ -146,10 +146,11 @@ public static class Scenes
     }
 
     /// <summary>A role model named "rw" with the bone chains to both hands and its Animator.</summary>
-    static GameObject Model(Transform parent, string name = "rw")
+    static GameObject Model(Transform parent, string name, string look)
     {
         GameObject rw = Obj(name, parent);
         rw.AddComponent<Animator>();
+        rw.AddComponent<MeshRenderer>().material = new Material(look);
         Transform neck = Chain(rw.transform, 0, "Bip001", "Bip001 Pelvis", "Bip001 Spine", "Bip001 Spine1", "Bip001 Neck");
         Chain(neck, -0.3f, "Bip001 L Clavicle", "Bip001 L UpperArm", "Bip001 L Forearm", "Bip001 L Hand");
         Chain(neck, 0.3f, "Bip001 R Clavicle", "Bip001 R UpperArm", "Bip001 R Forearm", "Bip001 R Hand");
@@ -283,7 +284,7 @@ public static class Scenes
         GameObject result = Ui("Result", canvas, active: false);
         var results = result.AddComponent<ResultPanel>();
         Transform models = Obj("Models", result.transform).transform;
-        gm.Characters = Many(9, i => Model(models));
+        gm.Characters = Many(9, i => Model(models, "rw", "role" + i));
         GameObject[] resultRows = Many(3, k => Ui("rrow" + k, result.transform, 0, 200 - 100 * k));
         results.RankBackgrounds = resultRows.Select(r => r.AddComponent<Image>()).ToArray();
         results.RankBackgroundSprites = new[] { new Sprite("row"), new Sprite("myRow") };
@@ -349,7 +350,7 @@ public static class Scenes
         shop.RoleItems = Many(9, i => Obj("role" + i, shop.RoleTrack.transform, i * 20));
         shop.IdleRoles = shop.RoleItems.Select((r, i) => Obj("idle" + i, r.transform)).ToArray();
         shop.ActiveRoles = shop.RoleItems.Select((r, i) => Obj("active" + i, r.transform)).ToArray();
-        foreach (GameObject active in shop.ActiveRoles) Model(active.transform, "model");
+        for (int i = 0; i < 9; i++) Model(shop.ActiveRoles[i].transform, "model", "role" + i);
         shop.SelectSprites = new[] { new Sprite("select"), new Sprite("selected") };
         shop.SelectButton = Tap("Select", canvas, shop.SelectRole, null, 0, -400);
         shop.BuyButton = Tap("Buy", canvas, shop.BuyRole, new Sprite("buy1000"), 0, -400);

@@ -107,7 +107,8 @@ public sealed class Game
     public static Game Menu(Save save = null)
     {
         var game = new Game(Server, save);
-        Until(() => !Get<DailyCheckIn>("Canvas").IsInitialized);
+        Until(() => !Get<DailyCheckIn>("Canvas").IsInitialized && Gm.TimeVerified);
+        Frames(1);
         return game;
     }
 

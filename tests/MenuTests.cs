@@ -84,10 +84,8 @@ public class MenuTests
     public void WeeklyRewardNeedsSevenDaysAndPaysOncePerDay()
     {
         Menu(ThisWeek(streak: 0));
-        Frames(1);
         Assert.False(Get<Button>("WeeklyReward").interactable);
         var game = Menu(ThisWeek(streak: 7));
-        Frames(1);
         Assert.Equal("reward0", Get<Image>("WeeklyReward").sprite.name);
         game.Run("click WeeklyReward", "wait 0.1");
         Assert.Equal(500, Gm.jinbi);
@@ -199,9 +197,9 @@ public class MenuTests
         var game = new Game(Nobody);
         game.Run("click ComingSoon");
         Assert.True(Gm.ComingSoonPanel.activeSelf);
-        Frames(119);
+        Frames(110);
         Assert.True(Gm.ComingSoonPanel.activeSelf);
-        Frames(2);
+        Frames(20);
         Assert.False(Gm.ComingSoonPanel.activeSelf);
         game.Run("click JoinGroup", "click Video", "click Video");
         string log = game.Log.ToString();

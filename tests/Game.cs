@@ -53,11 +53,12 @@ public sealed class Game
     public Game(string timeService, Save save = null)
     {
         Environment.SetEnvironmentVariable("http_proxy", timeService);
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Application.persistentDataPath = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "game-tests")).FullName;
         SavePath = Application.persistentDataPath + "/gamesave12.save";
+        File.Delete(SavePath);
         if (save != null) File.WriteAllText(SavePath, JsonUtility.ToJson(save));
         Console.SetOut(Log);
-        Engine.Errors.Clear();
+        Assert.Empty(Engine.Errors);
         Host.Boot();
     }
 

@@ -22,6 +22,21 @@ public class MenuTests
     }
 
     [Fact]
+    public void SavedGameComesBackAndABrokenSaveIsIgnored()
+    {
+        new Game(Nobody, new Save { name = "Bob", jinbi = 70 });
+        Gm.jinbi = 90;
+        Gm.OwnedWeaponIndices[1] = 5;
+        Gm.SavaGame();
+        Engine.Load(0);
+        Assert.Equal((90, 5, "Bob"), (Gm.jinbi, Gm.OwnedWeaponIndices[1], Gm.wjname));
+        System.IO.File.WriteAllText(Application.persistentDataPath + "/gamesave12.save", "{ broken");
+        Engine.Load(0);
+        Assert.Equal(0, Gm.jinbi);
+        Assert.Equal("", Get<InputField>("NameInput").text);
+    }
+
+    [Fact]
     public void NetworkTimeVerifiesOnlyWithAReply()
     {
         new Game(Server);

@@ -1,4 +1,4 @@
-// The start: registers the scenes in build order, loads scene 0 and reads commands, one a line,
+// The start: registers the scenes in build order, loads scene 0, runs its first frame and reads commands, one a line,
 // from standard input until it ends (click, type, key, drag, move, wait, show).
 using System;
 using System.Collections;
@@ -25,10 +25,11 @@ public static class Host
     {
         Scenes.Register();
         Engine.Load(0);
+        Engine.Frame();
     }
 
     public static GameObject Find(string name) =>
-        Engine.Objects.Where(o => o.name == name).OrderByDescending(o => o.activeInHierarchy).FirstOrDefault();
+        Engine.Objects.Where(o => o.name == name || Path(o.transform) == name).OrderByDescending(o => o.activeInHierarchy).FirstOrDefault();
 
     public static void Run(string line, TextWriter output)
     {

@@ -28,7 +28,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
     }
@@ -41,7 +41,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        Gradient lifetimeColor;
+        public Gradient lifetimeColor;
         public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
 
         public struct ColorOverLifetimeModule

@@ -1,5 +1,5 @@
-// The start: registers the scenes in build order, loads scene 0, runs its first frame and reads commands, one a line,
-// from standard input until it ends (click, type, key, drag, move, wait, show).
+// The start: registers the scenes in build order, loads scene 0, runs its first frame and reads
+// commands, one a line, from standard input until it ends (click, type, key, drag, move, wait, show).
 using System;
 using System.Collections;
 using System.Diagnostics;

@@ -29,7 +29,7 @@ public class CitySpawner : MonoBehaviour
         //判断游戏状态，只有游戏未结束才会一定时间更换攻击目标
         if (!GameManager.gameManager.GameEnded)//若游戏未结束
         {
-            intervalTimer+=0.1f;//计数，控制间隔更换
+            intervalTimer+=Time.fixedDeltaTime;//计数，控制间隔更换
             if(intervalTimer>= targetIntervalSeconds)//当大于间隔
             {
                 //重新随机切换间隔，最小5，最大10

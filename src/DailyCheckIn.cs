@@ -223,6 +223,7 @@ public class DailyCheckIn : MonoBehaviour
                     else if (i < CurrentWeekIndex)
                     {
                         StreakDays = 0;
+                        MissedDays++;
                     }
                 }
                 SaveProgress();
@@ -317,9 +318,10 @@ public class DailyCheckIn : MonoBehaviour
         WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
         yield return www;
 
-        // With an empty reply, the device date is used for the day key and IsInitialized is set
-        // back to true, so a later successful reply reloads everything.
-        if (www.text == "" || www.text.Trim() == "")
+        // With an empty reply, or one that is no number after its first two characters, the device
+        // date is used for the day key and IsInitialized is set back to true, so a later successful
+        // reply reloads everything.
+        if (www.text == "" || www.text.Trim() == "" || www.text.Length < 2 || !double.TryParse(www.text.Substring(2), out _))
         {
             NetworkErrorPanel.SetActive(true);
             NetworkErrorImage.sprite = NetworkErrorSprites[0];
@@ -470,6 +472,7 @@ public class DailyCheckIn : MonoBehaviour
                                     else if (i < CurrentWeekIndex)
                                     {
                                         StreakDays = 0;
+                                        MissedDays++;
                                     }
                                 }
                                 SaveProgress();
@@ -562,13 +565,17 @@ public class DailyCheckIn : MonoBehaviour
     public void CheckIn()
     {
         buttonSelf = EventSystem.current.currentSelectedGameObject;
+        // weekstr is still empty while loading has not run: nothing is claimed or saved then, so
+        // the unloaded fields cannot overwrite the save.
+        if (weekstr == "")
+        {
+            return;
+        }
         // The counters are zeroed before the switch so the recount inside each case starts clean,
         // and MakeUpCheckIn zeroes them again itself.
         StreakDays = 0;
         CheckedInDays = 0;
         MissedDays = 0;
-        // If weekstr is still empty because loading never ran, no case matches, but SaveProgress
-        // still runs with the counters at zero.
         switch (weekstr)
         {
             case "星期一":

@@ -583,8 +583,9 @@ public class GameManager : MonoBehaviour
 
         WWW www = new WWW("http://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=1");
         yield return www;
-        // An empty reply or a failed request marks the time as unverified.
-        if (www.text == "" || www.text.Trim() == "")
+        // An empty reply, a failed request or a reply that is no number after its first two
+        // characters marks the time as unverified.
+        if (www.text == "" || www.text.Trim() == "" || www.text.Length < 2 || !double.TryParse(www.text.Substring(2), out _))
         {
             TimeVerified = false;
         }

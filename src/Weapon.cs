@@ -91,7 +91,10 @@ public class Weapon : MonoBehaviour
         }
         if (collision.collider.gameObject != parent && collision.collider.gameObject.tag == "wanjia")
         {
-            collision.collider.gameObject.GetComponent<AudioSource>().Play();
+            if (GameManager.gameManager.SoundOn)
+            {
+                collision.collider.gameObject.GetComponent<AudioSource>().Play();
+            }
             if (collision.collider.gameObject.GetComponent<ChaseAgent>() != null)
                 collision.collider.gameObject.GetComponent<ChaseAgent>().ShouldLevelRotation = false;
             // The offset is not normalized, so the push grows with distance: an offset of (2,0,0)
@@ -109,8 +112,7 @@ public class Weapon : MonoBehaviour
             // A building breaks only if WeaponLevel is at least its CurrentTier, cast to int.
             if (collision.collider.gameObject.tag == "jianzhu" && WeaponLevel >= (int)collision.collider.gameObject.GetComponent<BlockLevel>().CurrentTier)
             {
-                // The building sound depends on SoundOn, but the rival-hit sound above always
-                // plays.
+                // The building sound depends on SoundOn, as the rival-hit sound above does.
                 if (GameManager.gameManager.SoundOn)
                 {
                     parent.gameObject.GetComponent<AudioSource>().Play();

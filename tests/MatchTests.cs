@@ -161,6 +161,12 @@ public class MatchTests
         game.Run("move PlayerWeapon 0 50 0");
         Hit(game, "AI2Weapon", "Player");
         Assert.Equal(new[] { 0, 0, 10 }, Gm.defen);
+
+        game = Match(new Save { name = "Bob", SoundEffectsOn = false });
+        Still();
+        game.Run("move AI1 6 0 -6");
+        Hit(game, "PlayerWeapon", "AI1");
+        Assert.False(Get<AudioSource>("AI1").isPlaying);
     }
 
     [Fact]

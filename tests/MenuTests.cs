@@ -76,6 +76,10 @@ public class MenuTests
         Assert.True(game.Saved.SignInStatus[Today]);
         Assert.Contains(day + " is not interactable", game.Run("click " + day));
         Assert.Equal(DayCoins(Today), Gm.jinbi);
+
+        game = new Game(Nobody, ThisWeek(streak: 7));
+        game.Run("click " + day);
+        Assert.Equal((0, WeekKey(0), 7), (Gm.jinbi, game.Saved.TodayDate, game.Saved.TotalCheckInDays));
     }
 
     [Fact]
@@ -128,7 +132,7 @@ public class MenuTests
     {
         var game = Menu();
         Assert.Equal(WeekKey(0), game.Saved.TodayDate);
-        Assert.Equal(0, Get<DailyCheckIn>("Canvas").MissedDays);
+        Assert.Equal(Today, Get<DailyCheckIn>("Canvas").MissedDays);
     }
 
     [Fact]

@@ -139,8 +139,8 @@ public static class Scenes
         Tap("Video", canvas, gm.ksphsy, null, 800, 300);
 
         GameObject draw = Ui("DrawPanel", canvas, active: false);
-        draw.AddComponent<choujian>();
-        for (int i = 0; i < 7; i++) Picture("prize" + (i + 1), draw.transform, new Sprite("prize" + (i + 1)), 0, 230 - i * 195).gameObject.AddComponent<gundon>();
+        draw.AddComponent<LuckyDraw>();
+        for (int i = 0; i < 7; i++) Picture("prize" + (i + 1), draw.transform, new Sprite("prize" + (i + 1)), 0, 230 - i * 195).gameObject.AddComponent<PrizeScroll>();
         Tap("CloseDraw", draw.transform, () => draw.SetActive(false), null, 400, 300);
         Tap("Draw", canvas, () => draw.SetActive(true), null, 800, 400);
     }

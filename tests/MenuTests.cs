@@ -232,7 +232,7 @@ public class MenuTests
         var game = new Game(Nobody);
         UnityEngine.Random.InitState(4);
         game.Run("click Draw");
-        int draws = Get<choujian>("DrawPanel").DrawCount;
+        int draws = Get<LuckyDraw>("DrawPanel").DrawCount;
         Transform[] prizes = Enumerable.Range(1, 7).Select(i => Obj("prize" + i).transform).ToArray();
         float start = 230 - 195;
         Frames(draws);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-public class choujian : MonoBehaviour
+public class LuckyDraw : MonoBehaviour
 {
     /// <summary>
     /// Number of frames the prize strip scrolls, between 30 and 79, since the int Range excludes

@@ -2,18 +2,18 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 /// <summary>
-/// Scrolls one prize strip down each frame by DrawCount steps taken from the parent's choujian,
+/// Scrolls one prize strip down each frame by DrawCount steps taken from the parent's LuckyDraw,
 /// slowing to 10 for the last steps.
 /// </summary>
-public class gundon : MonoBehaviour
+public class PrizeScroll : MonoBehaviour
 {
     public float speed = 40;
     public float RemainingSteps;
     // Start is called before the first frame update
     void Start()
     {
-        // The parent's choujian must run Start first, otherwise DrawCount is still 0.
-        RemainingSteps=gameObject.transform.parent.gameObject.GetComponent<choujian>().DrawCount;
+        // The parent's LuckyDraw must run Start first, otherwise DrawCount is still 0.
+        RemainingSteps=gameObject.transform.parent.gameObject.GetComponent<LuckyDraw>().DrawCount;
     }
 
     // Update is called once per frame

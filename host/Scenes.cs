@@ -194,7 +194,7 @@ public static class Scenes
         zone.transform.localScale = new Vector3(400, 400, 160);
         zone.AddComponent<SphereCollider>().isTrigger = true;
         zone.AddComponent<DetectionZone>();
-        zone.AddComponent<duquan>();
+        zone.AddComponent<ShrinkingZone>();
 
         Transform scene = Obj("Scene").transform;
         for (int i = 0; i < 12; i++)
@@ -205,7 +205,7 @@ public static class Scenes
             building.transform.localScale = new Vector3(4, 4, 4);
             building.AddComponent<SphereCollider>();
             building.AddComponent<MeshRenderer>();
-            building.AddComponent<BlockLevel>().CurrentTier = (BlockLevel.denji)(i / 3 + 1);
+            building.AddComponent<BlockLevel>().CurrentTier = (BlockLevel.Tier)(i / 3 + 1);
             building.AddComponent<PointDeductor>();
         }
 
@@ -249,7 +249,7 @@ public static class Scenes
         follow.target = player.transform;
         city.aiUnits = gm.wanjia.Skip(1).ToArray();
         var slide = player.AddComponent<SlideStopper>();
-        player.AddComponent<jiaosebianda>().CharacterModels = Many(9, i =>
+        player.AddComponent<GrowAndFade>().CharacterModels = Many(9, i =>
         {
             GameObject big = Obj("big" + i, player.transform);
             Obj("mesh", big.transform).AddComponent<MeshRenderer>().material = new Material("big" + i);
@@ -312,7 +312,7 @@ public static class Scenes
         Tap("CamRight", canvas, follow.MoveRight, null, 900, -300);
         Tap("CamFollow", canvas, follow.ResumeFollow, null, 800, -300);
 
-        var arrows = Ui("Arrows", canvas).AddComponent<daohan>();
+        var arrows = Ui("Arrows", canvas).AddComponent<EdgeArrows>();
         arrows.PlayerTransform = player.transform;
         arrows.OtherTransforms = gm.wanjia.Skip(1).Select(w => w.transform).ToArray();
         arrows.IndicatorObjects = Many(2, k => Picture("arrow" + (k + 1), canvas, new Sprite("arrow")).gameObject);

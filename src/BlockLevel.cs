@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BlockLevel : MonoBehaviour
 {
-    public denji CurrentTier = denji.one;
+    public Tier CurrentTier = Tier.one;
     // Start is called before the first frame update
     void Start()
     {
@@ -15,9 +15,9 @@ public class BlockLevel : MonoBehaviour
 
     }
     /// <summary>
-    /// Members start at 1, so default(denji), which is 0, names no member.
+    /// Members start at 1, so default(Tier), which is 0, names no member.
     /// </summary>
-    public enum denji
+    public enum Tier
     {
         one = 1,
         two,

@@ -60,7 +60,7 @@ public class ChaseAgent : MonoBehaviour
         if (!GameManager.gameManager.GameEnded)
         {
             // Bounds that only partly intersect the camera frustum still count as on screen.
-            // daohan reads IsOnScreen to hide this opponent's arrow.
+            // EdgeArrows reads IsOnScreen to hide this opponent's arrow.
             if (IsVisible(ball.GetComponent<Renderer>().bounds, Camera.main))
             {
                 IsOnScreen = true;

@@ -333,21 +333,21 @@ public class GameManager : MonoBehaviour
                             GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
                             sjd.SetActive(true);
                             Destroy(sjd, 10);
-                            wanjia[0].GetComponent<jiaosebianda>().IsSwitching = true;
+                            wanjia[0].GetComponent<GrowAndFade>().IsSwitching = true;
                         }
                         if (defen[0] >= 20 && defen[i] - fenshu < 20)
                         {
                             GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
                             sjd.SetActive(true);
                             Destroy(sjd, 10);
-                            wanjia[0].GetComponent<jiaosebianda>().IsSwitching = true;
+                            wanjia[0].GetComponent<GrowAndFade>().IsSwitching = true;
                         }
                         if (defen[0] >= 40 && defen[i] - fenshu < 40)
                         {
                             GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
                             sjd.SetActive(true);
                             Destroy(sjd, 10);
-                            wanjia[0].GetComponent<jiaosebianda>().IsSwitching = true;
+                            wanjia[0].GetComponent<GrowAndFade>().IsSwitching = true;
                         }
                         GameObject wenbenjialian = Instantiate(ScorePopup, ScorePopup.transform.position, ScorePopup.transform.rotation).gameObject;
                         // Reparenting and then copying the local transform places the popup

@@ -181,7 +181,7 @@ public class MatchTests
         Assert.Equal(new Vector3(1.6f, 1.6f, 1.6f), Obj("PlayerWeapon").transform.localScale);
         Assert.Equal(1.6f, Get<Rigidbody>("PlayerWeapon").mass);
         Assert.True(Obj("UpgradeEffect(Clone)").activeSelf);
-        var grow = Get<jiaosebianda>("Player");
+        var grow = Get<GrowAndFade>("Player");
         Assert.True(grow.IsSwitching);
         Frames(1);
         Assert.True(grow.CharacterModels[3].activeSelf);

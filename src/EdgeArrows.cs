@@ -4,7 +4,7 @@ using UnityEngine;
 /// Drives the screen-edge arrows: one for each off-screen opponent, plus one to SpecialTarget while
 /// the player's IsInZone is true.
 /// </summary>
-public class daohan : MonoBehaviour
+public class EdgeArrows : MonoBehaviour
 {
     public Transform PlayerTransform;
     public Transform[] OtherTransforms;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class duquan : MonoBehaviour
+public class ShrinkingZone : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// While IsSwitching is set, the selected role's model grows and fades. It is then reset, hidden,
 /// and the flag is cleared.
 /// </summary>
-public class jiaosebianda : MonoBehaviour
+public class GrowAndFade : MonoBehaviour
 {
     public GameObject[] CharacterModels;
     public bool IsSwitching;

@@ -345,7 +345,7 @@ public static class Scenes
     static void RoleShop()
     {
         ShopBase(out Transform canvas);
-        var shop = Obj("RoleShop").AddComponent<rwhuadon>();
+        var shop = Obj("RoleShop").AddComponent<RoleSelector>();
         shop.RoleTrack = Obj("RoleTrack", null, 0, 3.5f, 18);
         shop.RoleItems = Many(9, i => Obj("role" + i, shop.RoleTrack.transform, i * 20));
         shop.IdleRoles = shop.RoleItems.Select((r, i) => Obj("idle" + i, r.transform)).ToArray();

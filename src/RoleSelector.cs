@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Role shop carousel. It shows one of 9 roles (0–8), tracks which are owned, and writes back
 /// through GameManager.
 /// </summary>
-public class rwhuadon : MonoBehaviour
+public class RoleSelector : MonoBehaviour
 {
     public GameObject RoleTrack;
     public int CurrentIndex;

@@ -26,21 +26,21 @@ public class AnimationSwitcher : MonoBehaviour
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("loer", false);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("win", false);
     }
-    public void paobu()
+    public void PlayRun()
     {
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("idle", false);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("run", true);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("loer", false);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("win", false);
     }
-    public void shibai()
+    public void PlayLose()
     {
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("idle", false);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("run", false);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("loer", true);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("win", false);
     }
-    public void chengon()
+    public void PlayWin()
     {
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("idle", false);
         gameObject.transform.Find("rw(Clone)").GetComponent<Animator>().SetBool("run", false);

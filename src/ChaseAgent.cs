@@ -90,7 +90,7 @@ public class ChaseAgent : MonoBehaviour
             else if (CurrentTarget  != null)
             {
                 // 跑步
-                gameObject.GetComponent<AnimationSwitcher>().paobu();
+                gameObject.GetComponent<AnimationSwitcher>().PlayRun();
                 // From 30 units out, a NavMesh destination is set only when both objects are at y
                 // <= 1, and it keeps this agent's own height.
                 if (Vector3.Distance(gameObject.transform.position, CurrentTarget.transform.position) >= 30)

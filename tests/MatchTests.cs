@@ -453,7 +453,7 @@ public class MatchTests
 
         var pose = Get<AnimationSwitcher>("AI1");
         Animator animator = Obj("AI1").transform.Find("rw(Clone)").GetComponent<Animator>();
-        foreach (var (play, state) in new (Action, string)[] { (pose.PlayIdle, "idle"), (pose.paobu, "run"), (pose.shibai, "loer"), (pose.chengon, "win") })
+        foreach (var (play, state) in new (Action, string)[] { (pose.PlayIdle, "idle"), (pose.PlayRun, "run"), (pose.PlayLose, "loer"), (pose.PlayWin, "win") })
         {
             play();
             Assert.Equal(new[] { state }, new[] { "idle", "run", "loer", "win" }.Where(animator.GetBool));

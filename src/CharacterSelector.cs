@@ -195,6 +195,6 @@ void Start()
       GameManager.gameManager.OwnedSkinIndices=unlockedIds;
       GameManager.gameManager.SelectedSkin=selectedIndex;
 
-      GameManager.gameManager.SavaGame();
+      GameManager.gameManager.SaveGame();
     }
 }

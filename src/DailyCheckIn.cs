@@ -984,7 +984,7 @@ public class DailyCheckIn : MonoBehaviour
         GameManager.gameManager.RewardsClaimed = MissedDays;
         GameManager.gameManager.MakeUpCheckIns = CheckedInDays;
         GameManager.gameManager.LastClaimDate = WeeklyRewardDate;
-        GameManager.gameManager.SavaGame();
+        GameManager.gameManager.SaveGame();
     }
 
     /// <summary>

@@ -440,7 +440,7 @@ public class GameManager : MonoBehaviour
     {
         NamePrompt.SetActive(false);
         wjname = NameInput.text;
-        SavaGame();
+        SaveGame();
     }
     public void CancelGame()
     {
@@ -496,7 +496,7 @@ public class GameManager : MonoBehaviour
             Tianti.AppLogger.onReward("直接领取金币", defen[0], "@last");
             Tianti.AppLogger.onSubEnd(SceneManager.GetActiveScene().buildIndex.ToString());//结束子关卡
             Debug.Log("结束" + SceneManager.GetActiveScene().buildIndex.ToString());//结束子关卡
-            SavaGame();
+            SaveGame();
         }
         SceneManager.LoadScene(0);
     }
@@ -544,7 +544,7 @@ public class GameManager : MonoBehaviour
             MusicOn = true;
             ToggleImages[0].sprite = OnOffSprites[0];
         }
-        SavaGame();
+        SaveGame();
     }
     public void ToggleSound()
     {
@@ -558,7 +558,7 @@ public class GameManager : MonoBehaviour
             SoundOn = true;
             ToggleImages[1].sprite = OnOffSprites[0];
         }
-        SavaGame();
+        SaveGame();
     }
 
     //功能暂未开发
@@ -644,7 +644,7 @@ public class GameManager : MonoBehaviour
         save.SoundEffectsOn = SoundOn;
         return save;
     }
-    public void SavaGame()
+    public void SaveGame()
     {
         Save save = CreateSaveGameObject();
         // The JSON overwrites the whole file each time, and write errors are not caught.

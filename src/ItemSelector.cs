@@ -56,7 +56,7 @@ public class ItemSelector : MonoBehaviour
                 SelectedIndex = i;
                 GameManager.gameManager.SelectedIcon = SelectedIndex;
                 // Saves on every matching click, even when the same icon is chosen again.
-                GameManager.gameManager.SavaGame();
+                GameManager.gameManager.SaveGame();
             }
         }
     }

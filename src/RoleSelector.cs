@@ -199,7 +199,7 @@ public class RoleSelector : MonoBehaviour
     {
         GameManager.gameManager.OwnedRoleIndices = OwnedRoleIndices;
         GameManager.gameManager.SelectedRole = SelectedRole;
-        GameManager.gameManager.SavaGame();
+        GameManager.gameManager.SaveGame();
     }
 
 }

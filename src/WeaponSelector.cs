@@ -190,6 +190,6 @@ void Start()
       GameManager.gameManager.OwnedWeaponIndices=unlockedIds;
       GameManager.gameManager.SelectedWeapon=selectedIndex;
 
-      GameManager.gameManager.SavaGame();
+      GameManager.gameManager.SaveGame();
     }
 }

@@ -27,7 +27,7 @@ public class MenuTests
         new Game(Nobody, new Save { name = "Bob", jinbi = 70 });
         Gm.jinbi = 90;
         Gm.OwnedWeaponIndices[1] = 5;
-        Gm.SavaGame();
+        Gm.SaveGame();
         Engine.Load(0);
         Assert.Equal((90, 5, "Bob"), (Gm.jinbi, Gm.OwnedWeaponIndices[1], Gm.wjname));
         System.IO.File.WriteAllText(Application.persistentDataPath + "/gamesave12.save", "{ broken");

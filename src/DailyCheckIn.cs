@@ -90,8 +90,8 @@ public class DailyCheckIn : MonoBehaviour
             LastCheckInDate = GameManager.gameManager.TodayDate;
             DayCheckedFlags = GameManager.gameManager.CheckInStatus;
             StreakDays = GameManager.gameManager.CheckInStreak;
-            MissedDays = GameManager.gameManager.RewardsClaimed;
-            CheckedInDays = GameManager.gameManager.MakeUpCheckIns;
+            MissedDays = GameManager.gameManager.MissedDays;
+            CheckedInDays = GameManager.gameManager.CheckedInDays;
             WeeklyRewardDate = GameManager.gameManager.LastClaimDate;
 
             WeekStartOffset = 6;
@@ -356,8 +356,8 @@ public class DailyCheckIn : MonoBehaviour
                             LastCheckInDate = GameManager.gameManager.TodayDate;
                             DayCheckedFlags = GameManager.gameManager.CheckInStatus;
                             StreakDays = GameManager.gameManager.CheckInStreak;
-                            MissedDays = GameManager.gameManager.RewardsClaimed;
-                            CheckedInDays = GameManager.gameManager.MakeUpCheckIns;
+                            MissedDays = GameManager.gameManager.MissedDays;
+                            CheckedInDays = GameManager.gameManager.CheckedInDays;
                             WeeklyRewardDate = GameManager.gameManager.LastClaimDate;
 
                             WeekStartOffset = 6;
@@ -979,10 +979,8 @@ public class DailyCheckIn : MonoBehaviour
         GameManager.gameManager.TodayDate = LastCheckInDate;
         GameManager.gameManager.CheckInStatus = DayCheckedFlags;
         GameManager.gameManager.CheckInStreak = StreakDays;
-        // These pairings are what the load code reads back (MissedDays with RewardsClaimed,
-        // CheckedInDays with MakeUpCheckIns), so both sides must be changed together.
-        GameManager.gameManager.RewardsClaimed = MissedDays;
-        GameManager.gameManager.MakeUpCheckIns = CheckedInDays;
+        GameManager.gameManager.MissedDays = MissedDays;
+        GameManager.gameManager.CheckedInDays = CheckedInDays;
         GameManager.gameManager.LastClaimDate = WeeklyRewardDate;
         GameManager.gameManager.SaveGame();
     }

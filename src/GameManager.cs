@@ -71,8 +71,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool[] CheckInStatus=new bool[7];//本周签到情况
     public int CheckInStreak;//连续签到天数
-    public int RewardsClaimed;
-    public int MakeUpCheckIns;
+    public int MissedDays;
+    public int CheckedInDays;
     public string LastClaimDate;
     public int jinbi;//金币
     public bool MusicOn=true;/*背景音乐*/public bool SoundOn=true;/*游戏音效*/
@@ -629,8 +629,8 @@ public class GameManager : MonoBehaviour
         // object and this instance.
         save.SignInStatus = CheckInStatus;
         save.ConsecutiveCheckInDays = CheckInStreak;
-        save.ClaimedRewardCount = RewardsClaimed;
-        save.MakeupSignCount = MakeUpCheckIns;
+        save.ClaimedRewardCount = MissedDays;
+        save.MakeupSignCount = CheckedInDays;
         save.LastClaimDate = LastClaimDate;
         save.jinbi = jinbi;
         save.OwnedTaskIds = OwnedRoleIndices;
@@ -675,8 +675,8 @@ public class GameManager : MonoBehaviour
             // code indexes them directly.
             this.CheckInStatus= save.SignInStatus;
             this.CheckInStreak= save.ConsecutiveCheckInDays;
-            this.RewardsClaimed= save.ClaimedRewardCount;
-            this.MakeUpCheckIns= save.MakeupSignCount;
+            this.MissedDays= save.ClaimedRewardCount;
+            this.CheckedInDays= save.MakeupSignCount;
             this.LastClaimDate= save.LastClaimDate;
             this.jinbi= save.jinbi;
             this.OwnedRoleIndices = save.OwnedTaskIds;

@@ -25,15 +25,15 @@ void Start()
         LoadData();
         // Start focused on the equipped item so the carousel opens on it.
         currentIndex = selectedIndex;
-        bool zx=false;
+        bool owned=false;
         for(int i=0;i<unlockedIds.Length;i++)
         {
             if(unlockedIds[i]==currentIndex)
             {
-              zx=true;  
+              owned=true;  
             }
         }
-        if(zx==true)
+        if(owned==true)
         {
             selectButton.SetActive(true);
             buyButton.SetActive(false);
@@ -83,15 +83,15 @@ void Start()
         {
             currentIndex=0;
         }
-        bool zx=false;
+        bool owned=false;
         for(int i=0;i<unlockedIds.Length;i++)
         {
             if(unlockedIds[i]==currentIndex)
             {
-              zx=true;  
+              owned=true;  
             }
         }
-        if(zx==true)
+        if(owned==true)
         {
             selectButton.SetActive(true);
             buyButton.SetActive(false);
@@ -113,15 +113,15 @@ void Start()
         {
             currentIndex=6;
         }
-        bool zx=false;
+        bool owned=false;
         for(int i=0;i<unlockedIds.Length;i++)
         {
             if(unlockedIds[i]==currentIndex)
             {
-              zx=true;  
+              owned=true;  
             }
         }
-        if(zx==true)
+        if(owned==true)
         {
             selectButton.SetActive(true);
             buyButton.SetActive(false);
@@ -152,16 +152,16 @@ void Start()
                 if(i!=0&&unlockedIds[i]==0)
                 {
                     unlockedIds[i]=currentIndex;
-                    bool zx=false;
+                    bool owned=false;
                     Debug.Log(unlockedIds.Length);
                     for(int n=0;n<unlockedIds.Length;n++)
                     {
                         if(unlockedIds[n]==currentIndex)
                         {
-                    zx=true;  
+                    owned=true;  
                         }
                     }
-                    if(zx==true)
+                    if(owned==true)
                     {
                         selectButton.SetActive(true);
                         buyButton.SetActive(false);

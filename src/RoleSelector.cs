@@ -25,17 +25,17 @@ public class RoleSelector : MonoBehaviour
         // file.
         LoadSelection();
         CurrentIndex = SelectedRole;
-        bool wpdsfgm = false;
+        bool owned = false;
         // A role counts as owned if its index appears anywhere in the array; role 0 always matches
         // the zero entries in empty slots.
         for (int i = 0; i < OwnedRoleIndices.Length; i++)
         {
             if (OwnedRoleIndices[i] == CurrentIndex)
             {
-                wpdsfgm = true;
+                owned = true;
             }
         }
-        if (wpdsfgm)
+        if (owned)
         {
             SelectButton.SetActive(true);
             BuyButton.SetActive(false);
@@ -87,15 +87,15 @@ public class RoleSelector : MonoBehaviour
         {
             CurrentIndex = 0;
         }
-        bool wpdsfgm = false;
+        bool owned = false;
         for (int i = 0; i < OwnedRoleIndices.Length; i++)
         {
             if (OwnedRoleIndices[i] == CurrentIndex)
             {
-                wpdsfgm = true;
+                owned = true;
             }
         }
-        if (wpdsfgm)
+        if (owned)
         {
             SelectButton.SetActive(true);
             BuyButton.SetActive(false);
@@ -116,16 +116,16 @@ public class RoleSelector : MonoBehaviour
         {
             CurrentIndex = 8;
         }
-        bool wpdsfgm = false;
+        bool owned = false;
         Debug.Log(OwnedRoleIndices.Length);
         for (int i = 0; i < OwnedRoleIndices.Length; i++)
         {
             if (OwnedRoleIndices[i] == CurrentIndex)
             {
-                wpdsfgm = true;
+                owned = true;
             }
         }
-        if (wpdsfgm)
+        if (owned)
         {
             SelectButton.SetActive(true);
             BuyButton.SetActive(false);
@@ -159,16 +159,16 @@ public class RoleSelector : MonoBehaviour
                 if (i != 0 && OwnedRoleIndices[i] == 0)
                 {
                     OwnedRoleIndices[i] = CurrentIndex;
-                    bool wpdsfgm = false;
+                    bool owned = false;
                     Debug.Log(OwnedRoleIndices.Length);
                     for (int j = 0; j < OwnedRoleIndices.Length; j++)
                     {
                         if (OwnedRoleIndices[j] == CurrentIndex)
                         {
-                            wpdsfgm = true;
+                            owned = true;
                         }
                     }
-                    if (wpdsfgm)
+                    if (owned)
                     {
                         SelectButton.SetActive(true);
                         BuyButton.SetActive(false);

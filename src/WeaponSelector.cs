@@ -24,15 +24,15 @@ void Start()
     {
         LoadData();
         currentIndex = selectedIndex;
-        bool zx=false;
+        bool owned=false;
         for(int i=0;i<unlockedIds.Length;i++)
         {
             if(unlockedIds[i]==currentIndex)
             {
-              zx=true;  
+              owned=true;  
             }
         }
-        if(zx==true)
+        if(owned==true)
         {
             selectButton.SetActive(true);
             buyButton.SetActive(false);
@@ -80,15 +80,15 @@ void Start()
         {
             currentIndex=0;
         }
-        bool zx=false;
+        bool owned=false;
         for(int i=0;i<unlockedIds.Length;i++)
         {
             if(unlockedIds[i]==currentIndex)
             {
-              zx=true;  
+              owned=true;  
             }
         }
-        if(zx==true)
+        if(owned==true)
         {
             selectButton.SetActive(true);
             buyButton.SetActive(false);
@@ -109,15 +109,15 @@ void Start()
         {
             currentIndex=18;
         }
-        bool zx=false;
+        bool owned=false;
         for(int i=0;i<unlockedIds.Length;i++)
         {
             if(unlockedIds[i]==currentIndex)
             {
-              zx=true;  
+              owned=true;  
             }
         }
-        if(zx==true)
+        if(owned==true)
         {
             selectButton.SetActive(true);
             buyButton.SetActive(false);
@@ -148,16 +148,16 @@ void Start()
                 if(i!=0&&unlockedIds[i]==0)
                 {
                     unlockedIds[i]=currentIndex;
-                    bool zx=false;
+                    bool owned=false;
                     Debug.Log(unlockedIds.Length);
                     for(int n=0;n<unlockedIds.Length;n++)
                     {
                         if(unlockedIds[n]==currentIndex)
                         {
-                    zx=true;  
+                    owned=true;  
                         }
                     }
-                    if(zx==true)
+                    if(owned==true)
                     {
                         selectButton.SetActive(true);
                         buyButton.SetActive(false);

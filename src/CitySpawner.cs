@@ -46,22 +46,22 @@ public class CitySpawner : MonoBehaviour
                         {
                             if(Random.Range(0,3)==0)//三分之一概率攻击随机玩家
                             {
-                                int suiji = 0; int csgs = 0;
+                                int pick = 0; int tries = 0;
                                 // Redraws a random player while the drawn one has IsInZone set.
                                 // The sixth draw falls back to "zxc", so there are at most six
                                 // draws.
                                 do
                                 {
-                                    suiji = Random.Range(0, GameManager.gameManager.wanjia.Length);
-                                    aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameManager.gameManager.wanjia[suiji];
-                                    csgs++;
-                                    if (csgs > 5)
+                                    pick = Random.Range(0, GameManager.gameManager.wanjia.Length);
+                                    aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameManager.gameManager.wanjia[pick];
+                                    tries++;
+                                    if (tries > 5)
                                     {
                                         aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameObject.Find("zxc").gameObject;
                                         break;
                                     }//避免死循环
                                 }
-                                while (GameManager.gameManager.wanjia[suiji].GetComponent<PointDeductor>().IsInZone);
+                                while (GameManager.gameManager.wanjia[pick].GetComponent<PointDeductor>().IsInZone);
                             }
                             else
                             {
@@ -71,25 +71,25 @@ public class CitySpawner : MonoBehaviour
                         }
                         else
                         {
-                            int suiji = 0; int csgs = 0;
+                            int pick = 0; int tries = 0;
                             do
                             {
-                                suiji = Random.Range(0, GameManager.gameManager.wanjia.Length);
-                                aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameManager.gameManager.wanjia[suiji];
-                                csgs++;
-                                if (csgs > 5)
+                                pick = Random.Range(0, GameManager.gameManager.wanjia.Length);
+                                aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameManager.gameManager.wanjia[pick];
+                                tries++;
+                                if (tries > 5)
                                 {
                                     aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameObject.Find("zxc").gameObject;
                                     break;
                                 }//避免死循环
                             }
-                            while (GameManager.gameManager.wanjia[suiji].GetComponent<PointDeductor>().IsInZone);
+                            while (GameManager.gameManager.wanjia[pick].GetComponent<PointDeductor>().IsInZone);
                         }
                     }
                 }
                 else//逐个查看所有建筑，选择等级小于等于怪物武器等级且处于未控制状态的最近建筑作为目标
                 {
-                    int js = 0;//计数建筑数量
+                    int buildingCount = 0;//计数建筑数量
                     for (int i = 0; i < aiUnits.Length; i++)
                         {
                             // A large start value lets the first building in range win. After
@@ -99,11 +99,11 @@ public class CitySpawner : MonoBehaviour
                         }
                         for (int i = 0; i < buildings.Length; i++)
                         {
-                        // js counts every non-null building not in zone, whatever its tag or tier.
+                        // Every non-null building not in zone is counted, whatever its tag or tier.
                         if (buildings[i] != null && !buildings[i].GetComponent<PointDeductor>().IsInZone)
                         {
                             //检查每个怪物与该建筑
-                            js++;
+                            buildingCount++;
                             for (int j = 0; j < aiUnits.Length; j++)
                             {
                                 // A building qualifies if its tier is at most the weapon level of
@@ -121,23 +121,23 @@ public class CitySpawner : MonoBehaviour
                         }
                      }
                    //如果建筑数量小于5栋，则攻击玩家
-                    if (js < 5)
+                    if (buildingCount < 5)
                     {
                         for (int i = 0; i < aiUnits.Length; i++)
                         {
-                            int suiji = 0; int csgs = 0;
+                            int pick = 0; int tries = 0;
                             do
                             {
-                                suiji = Random.Range(0, GameManager.gameManager.wanjia.Length);
-                                aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameManager.gameManager.wanjia[suiji];
-                                csgs++;
-                                if (csgs > 5)
+                                pick = Random.Range(0, GameManager.gameManager.wanjia.Length);
+                                aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameManager.gameManager.wanjia[pick];
+                                tries++;
+                                if (tries > 5)
                                 {
                                     aiUnits[i].GetComponent<ChaseAgent>().CurrentTarget = GameObject.Find("zxc").gameObject;
                                     break;
                                 }//避免死循环
                             }
-                            while (GameManager.gameManager.wanjia[suiji].GetComponent<PointDeductor>().IsInZone);
+                            while (GameManager.gameManager.wanjia[pick].GetComponent<PointDeductor>().IsInZone);
                         }
                     }
 

@@ -7,7 +7,7 @@ public class CountdownTimer : MonoBehaviour
 {
     public Text TimeText;
     public int TotalTime = 180;
-    private int mumite;
+    private int minute;
     private int second;
     public GameObject ResultObject;
     public bool IsPaused;
@@ -39,19 +39,19 @@ public class CountdownTimer : MonoBehaviour
                 // longer above 0.
                 if (TotalTime <= 0)
                 {
-                    LoadScene();
+                    ShowResult();
                 }
                 // Example: 125 seconds left shows "02:05".
-                mumite = TotalTime / 60;
+                minute = TotalTime / 60;
                 second = TotalTime % 60;
-                mumite.ToString();
+                minute.ToString();
                 if (second >= 10)
                 {
-                    TimeText.text = "0" + mumite + ":" + second;
+                    TimeText.text = "0" + minute + ":" + second;
                 }
                 else
                 {
-                    TimeText.text = "0" + mumite + ":0" + second;
+                    TimeText.text = "0" + minute + ":0" + second;
                 }
             }
             else
@@ -62,7 +62,7 @@ public class CountdownTimer : MonoBehaviour
         }
     }
 
-    void LoadScene()
+    void ShowResult()
     {
         
         ResultObject.SetActive(true);

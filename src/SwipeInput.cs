@@ -23,7 +23,7 @@ public class SwipeInput : MonoBehaviour
 
     slideVector currentVector;
 
-    private slideVector sydz;
+    private slideVector previousVector;
 
     /// <summary>
     /// Each flag records one turn between two drag directions; upleft, leftdown, downright and
@@ -118,10 +118,9 @@ public class SwipeInput : MonoBehaviour
                             return;
                         }
 
-                        // sydz is the previous direction; a turn counts only from the one before
-                        // it in order, and any other turn clears that set, so the circle has to be
-                        // unbroken.
-                        if (sydz == slideVector.Up)//up
+                        // A turn counts only from the direction before it in order, and any other turn
+                        // clears that set, so the circle has to be unbroken.
+                        if (previousVector == slideVector.Up)//up
                         {
                             upleft = true;
                         }
@@ -133,7 +132,7 @@ public class SwipeInput : MonoBehaviour
                             rightup = false;
                         }
 
-                        if (sydz == slideVector.down)//down
+                        if (previousVector == slideVector.down)//down
                         {
                             downletf = true;
                         }
@@ -145,7 +144,7 @@ public class SwipeInput : MonoBehaviour
                             upright = false;
                         }
 
-                        sydz = slideVector.left;
+                        previousVector = slideVector.left;
                         currentVector = slideVector.left;
                     }
                     if (ver < hor && ver < -hor)//down
@@ -156,7 +155,7 @@ public class SwipeInput : MonoBehaviour
                             return;
                         }
 
-                        if (sydz == slideVector.left)//left
+                        if (previousVector == slideVector.left)//left
                         {
                             leftdown = true;
                         }
@@ -168,7 +167,7 @@ public class SwipeInput : MonoBehaviour
                             rightup = false;
                         }
 
-                        if (sydz == slideVector.right)//right
+                        if (previousVector == slideVector.right)//right
                         {
                             rightdown = true;
                         }
@@ -180,7 +179,7 @@ public class SwipeInput : MonoBehaviour
                             upright = false;
                         }
                         
-                        sydz = slideVector.down;
+                        previousVector = slideVector.down;
                         currentVector = slideVector.down;
                     }
                     if (ver > hor && ver < -hor)//right
@@ -191,7 +190,7 @@ public class SwipeInput : MonoBehaviour
                             return;
                         }
 
-                        if (sydz == slideVector.down)//down
+                        if (previousVector == slideVector.down)//down
                         {
                             downright = true;
                         }
@@ -203,7 +202,7 @@ public class SwipeInput : MonoBehaviour
                             rightup = false;
                         }
 
-                        if (sydz == slideVector.Up)//up
+                        if (previousVector == slideVector.Up)//up
                         {
                             upright = true;
                         }
@@ -215,7 +214,7 @@ public class SwipeInput : MonoBehaviour
                             upright = false;
                         }
 
-                        sydz = slideVector.right;
+                        previousVector = slideVector.right;
                         currentVector = slideVector.right;
                     }
                     if (ver > hor && ver > -hor)//up
@@ -226,7 +225,7 @@ public class SwipeInput : MonoBehaviour
                             return;
                         }
 
-                        if (sydz == slideVector.right)//right
+                        if (previousVector == slideVector.right)//right
                         {
                             rightup = true;
                         }
@@ -238,7 +237,7 @@ public class SwipeInput : MonoBehaviour
                             rightup = false;
                         }
 
-                        if (sydz == slideVector.left)//left
+                        if (previousVector == slideVector.left)//left
                         {
                             leftup = true;
                         }
@@ -249,7 +248,7 @@ public class SwipeInput : MonoBehaviour
                             leftup = false;
                             upright = false;
                         }
-                        sydz = slideVector.Up;
+                        previousVector = slideVector.Up;
                         currentVector = slideVector.Up;
                     }
 
@@ -266,7 +265,7 @@ public class SwipeInput : MonoBehaviour
             {
                 // Letting go clears all turns, so a circle drawn across two drags never counts.
                 currentVector = slideVector.nullVector;
-                sydz = slideVector.nullVector;
+                previousVector = slideVector.nullVector;
 
                 upleft = false;
                 leftdown = false;

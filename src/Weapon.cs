@@ -42,14 +42,14 @@ public class Weapon : MonoBehaviour
                 {
                     Destroy(i.gameObject);
                 }
-                // Integer Random.Range excludes the top, so sj runs from 0 to Length - 1.
-                int sj = Random.Range(0, GameManager.gameManager.WeaponTypes.Length);
-                GameObject Player1wuqi = Instantiate(GameManager.gameManager.WeaponTypes[sj], gameObject.transform.position, GameManager.gameManager.WeaponTypes[sj].transform.rotation);
-                Player1wuqi.transform.parent = gameObject.transform;
+                // Integer Random.Range excludes the top, so index runs from 0 to Length - 1.
+                int index = Random.Range(0, GameManager.gameManager.WeaponTypes.Length);
+                GameObject model = Instantiate(GameManager.gameManager.WeaponTypes[index], gameObject.transform.position, GameManager.gameManager.WeaponTypes[index].transform.rotation);
+                model.transform.parent = gameObject.transform;
                 // Sets the local pose after parenting, so the model sits on the weapon the way it
                 // does in the prefab.
-                Player1wuqi.transform.localPosition = GameManager.gameManager.WeaponTypes[sj].transform.localPosition;
-                Player1wuqi.transform.localRotation = GameManager.gameManager.WeaponTypes[sj].transform.localRotation;
+                model.transform.localPosition = GameManager.gameManager.WeaponTypes[index].transform.localPosition;
+                model.transform.localRotation = GameManager.gameManager.WeaponTypes[index].transform.localRotation;
             }
         }
         else
@@ -74,10 +74,10 @@ public class Weapon : MonoBehaviour
                 {
                     Destroy(i.gameObject);
                 }
-                GameObject Player1wuqi = Instantiate(GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1], gameObject.transform.position, GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1].transform.rotation);
-                Player1wuqi.transform.parent = gameObject.transform;
-                Player1wuqi.transform.localPosition = GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1].transform.localPosition;
-                Player1wuqi.transform.localRotation = GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1].transform.localRotation;
+                GameObject model = Instantiate(GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1], gameObject.transform.position, GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1].transform.rotation);
+                model.transform.parent = gameObject.transform;
+                model.transform.localPosition = GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1].transform.localPosition;
+                model.transform.localRotation = GameManager.gameManager.WeaponTypes[GameManager.gameManager.SelectedWeapon - 1].transform.localRotation;
             }
         }
     }
@@ -101,8 +101,8 @@ public class Weapon : MonoBehaviour
             // gives an impulse of (20,3,0).
             Vector3 toOtherPosition = collision.collider.gameObject.transform.position - gameObject.transform.position;
             collision.collider.gameObject.gameObject.GetComponent<Rigidbody>().AddForce(toOtherPosition * 10 + new Vector3(0, 3, 0), ForceMode.Impulse);
-            GameObject bz = Instantiate(HitEffect, collision.collider.gameObject.transform.position, HitEffect.transform.rotation);
-            Destroy(bz, 10);
+            GameObject effect = Instantiate(HitEffect, collision.collider.gameObject.transform.position, HitEffect.transform.rotation);
+            Destroy(effect, 10);
             // Hitting a rival moves 10 points from the victim to the owner.
             GameManager.gameManager.AddScore(parent, 10);
             GameManager.gameManager.AddScore(collision.collider.gameObject, -10);
@@ -122,17 +122,17 @@ public class Weapon : MonoBehaviour
                 Destroy(collision.collider.gameObject);
                 // This coroutine belongs to the weapon, so it stops if the weapon is disabled or
                 // destroyed first.
-                StartCoroutine(scwt(collision.collider.gameObject));
-                GameObject bz = Instantiate(HitEffect, collision.collider.gameObject.transform.position, HitEffect.transform.rotation);
-                Destroy(bz, 10);
+                StartCoroutine(DestroyLater(collision.collider.gameObject));
+                GameObject effect = Instantiate(HitEffect, collision.collider.gameObject.transform.position, HitEffect.transform.rotation);
+                Destroy(effect, 10);
                 GameManager.gameManager.AddScore(parent, 1);
             }
         }
     }
-    IEnumerator scwt(GameObject ch)
+    IEnumerator DestroyLater(GameObject target)
     {
         yield return new WaitForSeconds(0.1F);
-        DestroyImmediate(ch);
+        DestroyImmediate(target);
 
     }
 }

@@ -16,10 +16,10 @@ public class WeatherSpawner : MonoBehaviour
         for (int i = 0; i < spawnCount; i++)
         {
             int index = Random.Range(0, weatherPrefabs.Length);
-            GameObject tq = Instantiate(weatherPrefabs[index], new Vector3(Random.Range(-260f, 160f), weatherPrefabs[index].transform.position.y, Random.Range(-260f, 160f)), weatherPrefabs[index].gameObject.transform.rotation);
+            GameObject weather = Instantiate(weatherPrefabs[index], new Vector3(Random.Range(-260f, 160f), weatherPrefabs[index].transform.position.y, Random.Range(-260f, 160f)), weatherPrefabs[index].gameObject.transform.rotation);
             // Integer overload, so each weather object is destroyed after 10 to 99 whole seconds.
-            Destroy(tq, Random.Range(10, 100));
-            tq.transform.parent = gameObject.transform;
+            Destroy(weather, Random.Range(10, 100));
+            weather.transform.parent = gameObject.transform;
         }
     }
     public float spawnInterval = 50f;//触发间隔，随机0~100
@@ -36,9 +36,9 @@ public class WeatherSpawner : MonoBehaviour
             for (int i = 0; i < spawnCount; i++)
             {
                 int index = Random.Range(0, weatherPrefabs.Length);
-                GameObject tq = Instantiate(weatherPrefabs[index], new Vector3(Random.Range(-260f, 160f), weatherPrefabs[index].transform.position.y, Random.Range(-260f, 160f)), weatherPrefabs[index].gameObject.transform.rotation);
-                tq.transform.parent = gameObject.transform;
-                Destroy(tq, Random.Range(10, 100));
+                GameObject weather = Instantiate(weatherPrefabs[index], new Vector3(Random.Range(-260f, 160f), weatherPrefabs[index].transform.position.y, Random.Range(-260f, 160f)), weatherPrefabs[index].gameObject.transform.rotation);
+                weather.transform.parent = gameObject.transform;
+                Destroy(weather, Random.Range(10, 100));
             }
         }
     }

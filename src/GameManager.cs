@@ -54,7 +54,7 @@ public class GameManager : MonoBehaviour
     public Image[] MatchIcons;
     public Sprite BlankSprite;
     public Sprite[] Icons;
-    public IEnumerator pipeign;
+    public IEnumerator matchRoutine;
     public InputField NameInput;
     public GameObject NamePrompt;
     public string wjname;
@@ -142,34 +142,34 @@ public class GameManager : MonoBehaviour
             // DayOfWeek.ToString gives the English enum name regardless of culture, so these
             // string cases always match.
             string weekNow = System.DateTime.Now.DayOfWeek.ToString();
-            int weekNowxh = 0;
+            int weekIndex = 0;
             switch (weekNow)
             {
                 case "Monday":
-                    weekNow = "星期一"; weekNowxh = 0;
+                    weekNow = "星期一"; weekIndex = 0;
                     break;
                 case "Tuesday":
-                    weekNow = "星期二"; weekNowxh = 1;
+                    weekNow = "星期二"; weekIndex = 1;
                     break;
                 case "Wednesday":
-                    weekNow = "星期三"; weekNowxh = 2;
+                    weekNow = "星期三"; weekIndex = 2;
                     break;
                 case "Thursday":
-                    weekNow = "星期四"; weekNowxh = 3;
+                    weekNow = "星期四"; weekIndex = 3;
                     break;
                 case "Friday":
-                    weekNow = "星期五"; weekNowxh = 4;
+                    weekNow = "星期五"; weekIndex = 4;
                     break;
                 case "Saturday":
-                    weekNow = "星期六"; weekNowxh = 5;
+                    weekNow = "星期六"; weekIndex = 5;
                     break;
                 case "Sunday":
-                    weekNow = "星期日"; weekNowxh = 6;
+                    weekNow = "星期日"; weekIndex = 6;
                     break;
             }
             // The panel opens automatically only while today's slot in the weekly check-in array
             // is still false.
-            if (!CheckInStatus[weekNowxh])
+            if (!CheckInStatus[weekIndex])
             {
                 CheckInPanel.SetActive(true);
             }
@@ -301,20 +301,20 @@ public class GameManager : MonoBehaviour
 
     }
     /// <summary>
-    /// Adds a score change to the participant whose root object is dfwj. Scores are clamped at
+    /// Adds a score change to the participant whose root object is given. Scores are clamped at
     /// zero, and weapon tier, scale and mass are recomputed from the new total. Nothing changes
     /// once the match has ended.
     /// </summary>
-    public void AddScore(GameObject dfwj, int fenshu)
+    public void AddScore(GameObject participant, int points)
     {
         if (!GameEnded)
         {
             for (int i = 0; i < wanjia.Length; i++)
             {
-                if (dfwj == wanjia[i].gameObject)
+                if (participant == wanjia[i].gameObject)
                 {
 
-                    defen[i] += fenshu;
+                    defen[i] += points;
                     if (defen[i] < 0)
                     {
                         defen[i] = 0;
@@ -328,46 +328,46 @@ public class GameManager : MonoBehaviour
                         // Uses the unclamped delta to see whether a threshold was just crossed.
                         // Example: 8 plus 3 gives 11, and 11 minus 3 is 8, below 10, so the effect
                         // plays once. One jump past several thresholds plays several effects.
-                        if (defen[0] >= 10 && defen[i] - fenshu < 10)
+                        if (defen[0] >= 10 && defen[i] - points < 10)
                         {
-                            GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
-                            sjd.SetActive(true);
-                            Destroy(sjd, 10);
+                            GameObject effect = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
+                            effect.SetActive(true);
+                            Destroy(effect, 10);
                             wanjia[0].GetComponent<GrowAndFade>().IsSwitching = true;
                         }
-                        if (defen[0] >= 20 && defen[i] - fenshu < 20)
+                        if (defen[0] >= 20 && defen[i] - points < 20)
                         {
-                            GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
-                            sjd.SetActive(true);
-                            Destroy(sjd, 10);
+                            GameObject effect = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
+                            effect.SetActive(true);
+                            Destroy(effect, 10);
                             wanjia[0].GetComponent<GrowAndFade>().IsSwitching = true;
                         }
-                        if (defen[0] >= 40 && defen[i] - fenshu < 40)
+                        if (defen[0] >= 40 && defen[i] - points < 40)
                         {
-                            GameObject sjd = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
-                            sjd.SetActive(true);
-                            Destroy(sjd, 10);
+                            GameObject effect = Instantiate(UpgradeEffect, new Vector3(wanjia[0].transform.position.x, UpgradeEffect.transform.position.y, wanjia[0].transform.position.z), UpgradeEffect.transform.rotation);
+                            effect.SetActive(true);
+                            Destroy(effect, 10);
                             wanjia[0].GetComponent<GrowAndFade>().IsSwitching = true;
                         }
-                        GameObject wenbenjialian = Instantiate(ScorePopup, ScorePopup.transform.position, ScorePopup.transform.rotation).gameObject;
+                        GameObject popup = Instantiate(ScorePopup, ScorePopup.transform.position, ScorePopup.transform.rotation).gameObject;
                         // Reparenting and then copying the local transform places the popup
                         // exactly where the template sits in the canvas.
-                        wenbenjialian.gameObject.transform.parent = ScorePopup.transform.parent;
-                        wenbenjialian.transform.localPosition = ScorePopup.transform.localPosition;
-                        wenbenjialian.transform.localScale = ScorePopup.transform.localScale;
+                        popup.gameObject.transform.parent = ScorePopup.transform.parent;
+                        popup.transform.localPosition = ScorePopup.transform.localPosition;
+                        popup.transform.localScale = ScorePopup.transform.localScale;
                         // A zero change falls through to the red branch and shows "0".
-                        if (fenshu > 0)
+                        if (points > 0)
                         {
-                            wenbenjialian.GetComponent<Text>().text = "+" + fenshu;
-                            wenbenjialian.GetComponent<Text>().color = new Vector4(1, 1, 1, 1);
+                            popup.GetComponent<Text>().text = "+" + points;
+                            popup.GetComponent<Text>().color = new Vector4(1, 1, 1, 1);
                         }
                         else
                         {
-                            wenbenjialian.GetComponent<Text>().color = new Vector4(1, 0, 0, 1);
-                            wenbenjialian.GetComponent<Text>().text = "" + fenshu;
+                            popup.GetComponent<Text>().color = new Vector4(1, 0, 0, 1);
+                            popup.GetComponent<Text>().text = "" + points;
                         }
-                        wenbenjialian.SetActive(true);
-                        Destroy(wenbenjialian, 3);
+                        popup.SetActive(true);
+                        Destroy(popup, 3);
                     }
                     // Tiers are 0–9 giving level 1 at scale 1, 10–19 giving level 2 at 1.6, 20–39
                     // giving level 3 at 2.2, and 40 or more giving level 4 at 3. Mass always
@@ -408,8 +408,8 @@ public class GameManager : MonoBehaviour
         // units up pulls them back; the pull grows with distance.
         if (Vector3.Distance(wanjia[0].gameObject.transform.position, PlayerWeapons[0].transform.position) > 10)
         {
-            Vector3 vu = PlayerWeapons[0].transform.position - wanjia[0].gameObject.transform.position;
-            wanjia[0].gameObject.GetComponent<Rigidbody>().AddForce(vu + new Vector3(0, 3, 0), ForceMode.Impulse);
+            Vector3 pull = PlayerWeapons[0].transform.position - wanjia[0].gameObject.transform.position;
+            wanjia[0].gameObject.GetComponent<Rigidbody>().AddForce(pull + new Vector3(0, 3, 0), ForceMode.Impulse);
         }
     }
 
@@ -423,9 +423,9 @@ public class GameManager : MonoBehaviour
         else
         {
             // The coroutine is kept so CancelGame can stop this exact run.
-            pipeign = pipei();
+            matchRoutine = Matchmaking();
             ppym.SetActive(true);
-            StartCoroutine(pipeign);
+            StartCoroutine(matchRoutine);
         }
 
     }
@@ -445,15 +445,15 @@ public class GameManager : MonoBehaviour
     public void CancelGame()
     {
         ppym.SetActive(false);
-        // StopCoroutine with a null pipeign throws, so cancelling must follow StartGame.
-        StopCoroutine(pipeign);
+        // StopCoroutine with a null matchRoutine throws, so cancelling must follow StartGame.
+        StopCoroutine(matchRoutine);
         for (int i = 0; i < MatchIcons.Length; i++)
         {
             AiIconIndices[i] = 0;
             MatchIcons[i].sprite = BlankSprite;
         }
     }
-    IEnumerator pipei()
+    IEnumerator Matchmaking()
     {
         MatchIcons[0].sprite = Icons[SelectedIcon];
         AiIconIndices[0] = SelectedIcon;
@@ -565,9 +565,9 @@ public class GameManager : MonoBehaviour
     public void ShowComingSoon()
     {
         ComingSoonPanel.active = true;
-        StartCoroutine(gnwkfyc());
+        StartCoroutine(HideComingSoon());
     }
-    IEnumerator gnwkfyc()
+    IEnumerator HideComingSoon()
     {
         yield return new WaitForSeconds(2f);
         ComingSoonPanel.active = false;

@@ -110,7 +110,7 @@ public class CitySpawner : MonoBehaviour
                                 // the unit's FollowTarget, it is tagged "jianzhu", and it is no
                                 // farther than the best so far. With equal distances, the later
                                 // building wins.
-                                if((int)buildings[i].GetComponent<BlockLevel>().CurrentTier <=aiUnits[j].GetComponent<ChaseAgent>().gameObject.GetComponent<ChaseAgent>().FollowTarget.GetComponent<Weapon>().WeaponLevel && buildings[i].tag == "jianzhu" && Vector3.Distance(aiUnits[j].GetComponent<ChaseAgent>().gameObject.transform.position, buildings[i].transform.position)<= aiUnits[j].GetComponent<ChaseAgent>().MaxDistance )
+                                if((int)buildings[i].GetComponent<BlockLevel>().CurrentTier <=aiUnits[j].GetComponent<ChaseAgent>().FollowTarget.GetComponent<Weapon>().WeaponLevel && buildings[i].tag == "jianzhu" && Vector3.Distance(aiUnits[j].GetComponent<ChaseAgent>().gameObject.transform.position, buildings[i].transform.position)<= aiUnits[j].GetComponent<ChaseAgent>().MaxDistance )
                                 {
                                     aiUnits[j].GetComponent<ChaseAgent>().MaxDistance = Vector3.Distance(aiUnits[j].GetComponent<ChaseAgent>().gameObject.transform.position, buildings[i].transform.position);
                                     //AI目标等于建筑

@@ -44,7 +44,6 @@ public class CountdownTimer : MonoBehaviour
                 // Example: 125 seconds left shows "02:05".
                 minute = TotalTime / 60;
                 second = TotalTime % 60;
-                minute.ToString();
                 if (second >= 10)
                 {
                     TimeText.text = "0" + minute + ":" + second;

@@ -138,7 +138,7 @@ public class DailyCheckIn : MonoBehaviour
             // the comparison that follows treats it as the current week.
             if (LastCheckInDate == null || LastCheckInDate == "")
             {
-                LastCheckInDate = Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString();
+                LastCheckInDate = DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString();
 
                 for (int i = 0; i < DayCheckedFlags.Length; i++)
                 {
@@ -167,7 +167,7 @@ public class DailyCheckIn : MonoBehaviour
             // A different week key means a new week has begun. The old flags are scored first and
             // only then cleared. ToShortDateString follows the current culture, so a key saved
             // under another culture will not match.
-            if (LastCheckInDate != Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString())
+            if (LastCheckInDate != DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString())
             {
                 StreakDays = 0;
                 for (int i = 0; i < DayCheckedFlags.Length; i++)
@@ -186,7 +186,7 @@ public class DailyCheckIn : MonoBehaviour
                 // one (Saturday minus 7 days). If the full week was checked in, 7 is added to the
                 // total. Otherwise the total becomes the closing run. If any week was skipped, it
                 // goes to 0.
-                if (LastCheckInDate == Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - 7 - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString())
+                if (LastCheckInDate == DateTime.Now.AddDays(WeekStartOffset - 7 - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString())
                 {
                     if (StreakDays == 7)
                     {
@@ -204,7 +204,7 @@ public class DailyCheckIn : MonoBehaviour
 
                 // The old flags have been scored by this point, so the new week's key and cleared
                 // flags can overwrite them.
-                LastCheckInDate = Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString();
+                LastCheckInDate = DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString();
                 for (int i = 0; i < DayCheckedFlags.Length; i++)
                 {
                     DayCheckedFlags[i] = false;
@@ -333,9 +333,7 @@ public class DailyCheckIn : MonoBehaviour
             // The first two characters of the reply are skipped. The rest is read as milliseconds
             // since 1970 and added to that epoch converted to local time.
             string realTime = www.text.Substring(2);
-            DateTime dateTime = DateTime.MinValue;
-            dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(realTime));
-            realTime = dateTime.ToString();
+            DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(realTime));
             monthAndDay = dateTime.Year + "_" + dateTime.Month + "_" + dateTime.Day;
             // Check-in state is only loaded when the server's local date equals the device date in
             // year, month and day. Any mismatch falls through to the error panel with sprite 1.
@@ -396,7 +394,7 @@ public class DailyCheckIn : MonoBehaviour
                             }
                             if (LastCheckInDate == null || LastCheckInDate == "")
                             {
-                                LastCheckInDate = Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString();
+                                LastCheckInDate = DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString();
 
                                 for (int i = 0; i < DayCheckedFlags.Length; i++)
                                 {
@@ -422,7 +420,7 @@ public class DailyCheckIn : MonoBehaviour
                                 SaveProgress();
                                 Debug.Log("wjr");
                             }
-                            if (LastCheckInDate != Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString())
+                            if (LastCheckInDate != DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString())
                             {
                                 StreakDays = 0;
                                 for (int i = 0; i < DayCheckedFlags.Length; i++)
@@ -437,7 +435,7 @@ public class DailyCheckIn : MonoBehaviour
                                     }
                                 }
 
-                                if (LastCheckInDate == Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - 7 - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString())
+                                if (LastCheckInDate == DateTime.Now.AddDays(WeekStartOffset - 7 - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString())
                                 {
                                     if (StreakDays == 7)
                                     {
@@ -453,7 +451,7 @@ public class DailyCheckIn : MonoBehaviour
                                     TotalStreakDays = 0;
                                 }
 
-                                LastCheckInDate = Convert.ToDateTime(DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek))).ToShortDateString();
+                                LastCheckInDate = DateTime.Now.AddDays(WeekStartOffset - Convert.ToInt16(System.DateTime.Now.DayOfWeek)).ToShortDateString();
                                 for (int i = 0; i < DayCheckedFlags.Length; i++)
                                 {
                                     DayCheckedFlags[i] = false;

@@ -594,10 +594,7 @@ public class GameManager : MonoBehaviour
             // The first two characters of the reply are skipped, and the rest is read as
             // milliseconds since the Unix epoch, converted to local time.
             string dateTimeStr = www.text.Substring(2);
-            DateTime currenttime = DateTime.MinValue;
-            TimeZone localZone = TimeZone.CurrentTimeZone;
-            currenttime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(dateTimeStr));
-            dateTimeStr = currenttime.ToString();
+            DateTime currenttime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddMilliseconds(Convert.ToDouble(dateTimeStr));
 
 
             // Verified only when the network date matches the device's local calendar day; the

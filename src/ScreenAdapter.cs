@@ -11,8 +11,8 @@ public class ScreenAdapter : MonoBehaviour
     //按屏幕尺寸缩放UI
     public void ScreenUISelfAdptation(Transform scaleUI)
     {
-        float xScale = (float)Screen.width / 2280f;
-        float yScale = (float)Screen.height / 1080f;
+        float xScale = Screen.width / 2280f;
+        float yScale = Screen.height / 1080f;
 
         // Both axes take the smaller factor so the scale stays uniform and the layout fits. For
         // 1920x1080, x is 0.842 and y is 1, so both become 0.842.

@@ -100,7 +100,7 @@ public class Weapon : MonoBehaviour
             // The offset is not normalized, so the push grows with distance: an offset of (2,0,0)
             // gives an impulse of (20,3,0).
             Vector3 toOtherPosition = collision.collider.gameObject.transform.position - gameObject.transform.position;
-            collision.collider.gameObject.gameObject.GetComponent<Rigidbody>().AddForce(toOtherPosition * 10 + new Vector3(0, 3, 0), ForceMode.Impulse);
+            collision.collider.gameObject.GetComponent<Rigidbody>().AddForce(toOtherPosition * 10 + new Vector3(0, 3, 0), ForceMode.Impulse);
             GameObject effect = Instantiate(HitEffect, collision.collider.gameObject.transform.position, HitEffect.transform.rotation);
             Destroy(effect, 10);
             // Hitting a rival moves 10 points from the victim to the owner.

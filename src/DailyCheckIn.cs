@@ -50,7 +50,7 @@ public class DailyCheckIn : MonoBehaviour
     /// True means the saved state still has to be loaded. GetTime only reloads and redraws while
     /// this is true, and clears it afterwards.
     /// </summary>
-    public bool IsInitialized = true;
+    public bool NeedsLoading = true;
 
     public GameObject NetworkErrorPanel;
     public Image NetworkErrorImage;
@@ -77,11 +77,11 @@ public class DailyCheckIn : MonoBehaviour
     }
     void Start()
     {
-        // Loading only runs when the time is already verified. Otherwise IsInitialized stays true
+        // Loading only runs when the time is already verified. Otherwise NeedsLoading stays true
         // and GetTime does the same load once the server date agrees with the device.
         if (GameManager.gameManager.TimeVerified == true)
         {
-            IsInitialized = false;
+            NeedsLoading = false;
             Debug.Log(monthAndDay);
             // Rebuilt from the device clock; Debug.Log above prints the value from before this
             // reassignment.
@@ -319,14 +319,14 @@ public class DailyCheckIn : MonoBehaviour
         yield return www;
 
         // With an empty reply, or one that is no number after its first two characters, the device
-        // date is used for the day key and IsInitialized is set back to true, so a later successful
+        // date is used for the day key and NeedsLoading is set back to true, so a later successful
         // reply reloads everything.
         if (www.text == "" || www.text.Trim() == "" || www.text.Length < 2 || !double.TryParse(www.text.Substring(2), out _))
         {
             NetworkErrorPanel.SetActive(true);
             NetworkErrorImage.sprite = NetworkErrorSprites[0];
             monthAndDay = System.DateTime.Now.Year + "_" + System.DateTime.Now.Month + "_" + System.DateTime.Now.Day;
-            IsInitialized = true;
+            NeedsLoading = true;
         }
         else
         {
@@ -346,7 +346,7 @@ public class DailyCheckIn : MonoBehaviour
                         NetworkErrorPanel.SetActive(false);
                         // This block is the same load and redraw as in Start, for the case where
                         // the time was not yet verified then.
-                        if (IsInitialized == true)
+                        if (NeedsLoading == true)
                         {
                             Debug.Log(monthAndDay);
                             monthAndDay = System.DateTime.Now.Year + "_" + System.DateTime.Now.Month + "_" + System.DateTime.Now.Day;
@@ -541,7 +541,7 @@ public class DailyCheckIn : MonoBehaviour
                                 }
                             }
                             SaveProgress();
-                            IsInitialized = false;
+                            NeedsLoading = false;
                         }
                         // Leaves before the mismatch handling below, which must only run when the
                         // dates differ.
@@ -549,7 +549,7 @@ public class DailyCheckIn : MonoBehaviour
                     }
                 }
             }
-            IsInitialized = true;
+            NeedsLoading = true;
             NetworkErrorPanel.SetActive(true);
             NetworkErrorImage.sprite = NetworkErrorSprites[1];
         }

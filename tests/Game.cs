@@ -108,7 +108,7 @@ public sealed class Game
     public static Game Menu(Save save = null)
     {
         var game = new Game(Server, save);
-        Until(() => !Get<DailyCheckIn>("Canvas").IsInitialized && Gm.TimeVerified);
+        Until(() => !Get<DailyCheckIn>("Canvas").NeedsLoading && Gm.TimeVerified);
         Frames(1);
         return game;
     }

@@ -56,7 +56,7 @@ public class MenuTests
         new Game(Stale);
         Until(() => Obj("NetworkError").activeSelf);
         Assert.Equal("wrongDate", Get<Image>("NetworkError").sprite.name);
-        Assert.True(Get<DailyCheckIn>("Canvas").IsInitialized);
+        Assert.True(Get<DailyCheckIn>("Canvas").NeedsLoading);
         Menu();
         Assert.False(Obj("NetworkError").activeSelf);
         Assert.Equal(Today, Get<DailyCheckIn>("Canvas").CurrentWeekIndex);

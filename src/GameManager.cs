@@ -142,34 +142,34 @@ public class GameManager : MonoBehaviour
             // DayOfWeek.ToString gives the English enum name regardless of culture, so these
             // string cases always match.
             string weekNow = System.DateTime.Now.DayOfWeek.ToString();
-            int weekIndex = 0;
+            int weekdayIndex = 0;
             switch (weekNow)
             {
                 case "Monday":
-                    weekNow = "星期一"; weekIndex = 0;
+                    weekNow = "星期一"; weekdayIndex = 0;
                     break;
                 case "Tuesday":
-                    weekNow = "星期二"; weekIndex = 1;
+                    weekNow = "星期二"; weekdayIndex = 1;
                     break;
                 case "Wednesday":
-                    weekNow = "星期三"; weekIndex = 2;
+                    weekNow = "星期三"; weekdayIndex = 2;
                     break;
                 case "Thursday":
-                    weekNow = "星期四"; weekIndex = 3;
+                    weekNow = "星期四"; weekdayIndex = 3;
                     break;
                 case "Friday":
-                    weekNow = "星期五"; weekIndex = 4;
+                    weekNow = "星期五"; weekdayIndex = 4;
                     break;
                 case "Saturday":
-                    weekNow = "星期六"; weekIndex = 5;
+                    weekNow = "星期六"; weekdayIndex = 5;
                     break;
                 case "Sunday":
-                    weekNow = "星期日"; weekIndex = 6;
+                    weekNow = "星期日"; weekdayIndex = 6;
                     break;
             }
             // The panel opens automatically only while today's slot in the weekly check-in array
             // is still false.
-            if (!CheckInStatus[weekIndex])
+            if (!CheckInStatus[weekdayIndex])
             {
                 CheckInPanel.SetActive(true);
             }

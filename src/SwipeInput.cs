@@ -12,7 +12,7 @@ public class SwipeInput : MonoBehaviour
     public GameObject Weapon;
     public GameObject WeaponHand;
 
-    Vector2 st = Vector2.zero;
+    Vector2 dragStart = Vector2.zero;
 
     Vector2 end = Vector2.zero;
 
@@ -66,7 +66,7 @@ public class SwipeInput : MonoBehaviour
             //record mouse down position
             if (Event.current.type == EventType.MouseDown)
             {
-                st = Event.current.mousePosition;
+                dragStart = Event.current.mousePosition;
             }
             // A full circle in this direction moves the weapon to the right hand, and the other
             // half-built circle is cleared so it can't swap straight back.
@@ -101,7 +101,7 @@ public class SwipeInput : MonoBehaviour
                     end = Event.current.mousePosition;
 
                     //Judge whether it is left, right, up and down according to the change of the mouse position
-                    Vector2 offset = st - end;
+                    Vector2 offset = dragStart - end;
 
                     // offset is start minus end, and GUI y grows downward, so the larger axis sets
                     // the direction; dragging from (100,100) to (80,95) gives (20,5), which counts
@@ -113,8 +113,8 @@ public class SwipeInput : MonoBehaviour
                         //No need to repeat the judgment
                         if (currentVector == slideVector.left)
                         {
-                            // Returning skips the reset of timer and st, so while the direction
-                            // holds, offset keeps growing from the same start point.
+                            // Returning skips the reset of timer and dragStart, so while the
+                            // direction holds, offset keeps growing from the same start point.
                             return;
                         }
 
@@ -256,7 +256,7 @@ public class SwipeInput : MonoBehaviour
                     timer = 0f;
 
                     //When resetting, prepare for the next move
-                    st = end;
+                    dragStart = end;
                 }
             }
 
